@@ -52,7 +52,9 @@ namespace C_To_FASM_Converter
                 //defines to constants
                 if (line.Contains("#define"))
                 {
-                    string[] words = line.Split();
+                    string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                    if (words.Length < 2)
+                        continue;
                     string name = words[1];
                     string formatted = "define " + name;
                     if (words.Length > 2)

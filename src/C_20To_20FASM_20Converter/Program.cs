@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Text;
 
 namespace C_To_FASM_Converter
@@ -12,7 +13,7 @@ namespace C_To_FASM_Converter
                 return;
             }
             string sourceFileName=args[0];
-            string destFileName= args.Length>1?args[1]:args[0].Replace(".h",".inc");
+            string destFileName= args.Length>1?args[1]:Path.ChangeExtension(args[0],".inc");
             if(Converter.Convert(sourceFileName,destFileName))
                 Console.WriteLine("Success!");
             else

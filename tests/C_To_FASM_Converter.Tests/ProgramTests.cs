@@ -6,7 +6,8 @@ namespace C_To_FASM_Converter.Tests
 {
     public class ProgramTests : IDisposable
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        // ".h" in the folder's name must stay as it is when the header's extension is changed.
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".headers");
 
         public ProgramTests()
         {
@@ -51,6 +52,8 @@ namespace C_To_FASM_Converter.Tests
                 "#ifndef SCREEN_H\n" +
                 "#define SCREEN_H\n" +
                 "#define W 640 // px\n" +
+                "    #define  H 480\n" +
+                "#define\n" +
                 "typedef int pixel;\n" +
                 "int draw(pixel p);\n" +
                 "#endif\n");
@@ -59,7 +62,7 @@ namespace C_To_FASM_Converter.Tests
             string output = Run(header, destination);
 
             Assert.Contains("Success!", output);
-            Assert.Equal(new[] { "define SCREEN_H", "define W 640 " }, File.ReadAllLines(destination));
+            Assert.Equal(new[] { "define SCREEN_H", "define W 640", "define H 480" }, File.ReadAllLines(destination));
         }
 
         [Fact]
