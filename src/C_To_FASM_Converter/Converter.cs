@@ -1,4 +1,3 @@
-using C_To_FASM_Converter;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -102,7 +101,7 @@ namespace C_To_FASM_Converter
                 }
             }
 
-            File.WriteAllLines(destinationFileName, convertedLines.ToArray());
+            File.WriteAllLines(destinationFileName, convertedLines);
             return true;
         }
     }
